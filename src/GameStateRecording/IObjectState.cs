@@ -1,0 +1,5 @@
+namespace GameStateRecording {
+    public interface IObjectState {
+        void Clear();
+    }
+}
