@@ -81,8 +81,8 @@ public class RigidbodyStateRecorder : IntervalFrameRecorder<RigidbodyStateRecord
 
         // Velocities are taken from the earlier record unblended, so the body carries its recorded
         // motion into the next physics step.
-        rigBody.GetComponent<Rigidbody>().velocity = new Vector3(record.velocityX, record.velocityY, record.velocityZ);
-        rigBody.GetComponent<Rigidbody>().angularVelocity = new Vector3(record.angularVelocityX, record.angularVelocityY, record.angularVelocityZ);
+        rigBody.velocity = new Vector3(record.velocityX, record.velocityY, record.velocityZ);
+        rigBody.angularVelocity = new Vector3(record.angularVelocityX, record.angularVelocityY, record.angularVelocityZ);
     }
 
     protected override void SetRecordValue(float time, ref RigidbodyStateRecord record) {
