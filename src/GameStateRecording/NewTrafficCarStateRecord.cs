@@ -68,10 +68,10 @@ namespace GameStateRecording {
             for (int i = 0; i < wheels.Length; i++) {
                 // Wheel rotations are local, relative to each wheel's parent, unlike the car pose
                 // whose space is set by the caller.
-                wheelsRotationsX[i] = wheels[i].transform.localRotation.x;
-                wheelsRotationsY[i] = wheels[i].transform.localRotation.y;
-                wheelsRotationsZ[i] = wheels[i].transform.localRotation.z;
-                wheelsRotationsW[i] = wheels[i].transform.localRotation.w;
+                wheelsRotationsX[i] = wheels[i].localRotation.x;
+                wheelsRotationsY[i] = wheels[i].localRotation.y;
+                wheelsRotationsZ[i] = wheels[i].localRotation.z;
+                wheelsRotationsW[i] = wheels[i].localRotation.w;
             }
         }
     }
