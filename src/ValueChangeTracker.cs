@@ -38,8 +38,7 @@ public class ValueChangeTracker<T> {
         string debugStr = string.Empty;
 
         for (int i = 0; i < valueChanges.Count; i++) {
-            int index = i;
-            debugStr += index + ". atTime " + valueChanges[index].atTime + " toValue " + valueChanges[index].toValue + "\n";
+            debugStr += i + ". atTime " + valueChanges[i].atTime + " toValue " + valueChanges[i].toValue + "\n";
         }
 
         return string.Format("[IntStateChanges, Count = " + valueChanges.Count + "]:\n" + debugStr);
